@@ -405,11 +405,8 @@ namespace MasterConsole
                         CurrentResult.HammingDistanceBestMatch = HammingBestMatch;
                     }
                     HammingWatch.Stop();
-
-                    // Adds the same result object once per gazetteer list, so each entry appears
-                    // in the output as many times as there are lists.
-                    list.Add(CurrentResult);
                 }
+                list.Add(CurrentResult);
 
                 countDown++;
             }
@@ -562,8 +559,7 @@ namespace MasterConsole
                 {
                     foreach (Cell c in r.Elements<Cell>())
                     {
-                        // CellValue is null for a cell with no value, so such a cell throws here.
-                        text = c.CellValue.Text;
+                        text = GetCellText(c, workbookPart.SharedStringTablePart);
                         Console.Write(text + " ");
                     }
                 }
@@ -590,12 +586,11 @@ namespace MasterConsole
                 OpenXmlReader reader = OpenXmlReader.Create(worksheetPart);
                 while (reader.Read())
                 {
-                    // Only raw cell values are collected, so shared-string cells give their index
-                    // into the shared string table, not their text.
-                    if (reader.ElementType == typeof(CellValue))
+                    if (reader.ElementType == typeof(Cell))
                     {
-                        string text = reader.GetText();
-                        resultList.Add(text);
+                        Cell cell = (Cell)reader.LoadCurrentElement();
+                        if (cell.CellValue != null)
+                            resultList.Add(GetCellText(cell, workbookPart.SharedStringTablePart));
                     }
                 }
 
