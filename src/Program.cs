@@ -498,6 +498,7 @@ namespace MasterConsole
                         }
                     }
                     shortString = elem; //reset shortString
+                    string firstNameSource = elem;
 
                     if (elem.Contains(' ') && elem.Split(' ').First() != "")
                     {
@@ -508,6 +509,7 @@ namespace MasterConsole
                     if (CurrentResult.BestMatch != string.Empty && CurrentResult.BestMatch.Contains(' ') && CurrentResult.Classification == Classification.Name)
                     {
                         shortString = CurrentResult.BestMatch.Split(' ').First();
+                        firstNameSource = CurrentResult.BestMatch;
                     }
                     foreach (string pos in allFirstnames)
                     {
@@ -518,7 +520,7 @@ namespace MasterConsole
                             mismatches++;
                             Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
                             Console.WriteLine("First name match found for '" + elem + "': " + pos);
-                            CurrentResult.BestMatch = elem.Replace(shortString, pos);
+                            CurrentResult.BestMatch = firstNameSource.Replace(shortString, pos);
                             CurrentResult.LevenshteinDistance = currentDist;
                             CurrentResult.Classification = Classification.Name;
                             break;
@@ -530,7 +532,7 @@ namespace MasterConsole
                             Console.WriteLine("First name approx match found for '" + elem + "': " + pos);
                             if (currentDist < CurrentResult.LevenshteinDistance)
                             {
-                                CurrentResult.BestMatch = elem.Replace(shortString, pos);
+                                CurrentResult.BestMatch = firstNameSource.Replace(shortString, pos);
                                 CurrentResult.LevenshteinDistance = currentDist;
                                 CurrentResult.Classification = Classification.Name;
                             }
@@ -583,7 +585,7 @@ namespace MasterConsole
                 string relId = workbookPart.Workbook.Descendants<Sheet>().First(s => s.Name == "Last Names").Id;
                 WorksheetPart worksheetPart = (WorksheetPart)workbookPart.GetPartById(relId);
 
-                OpenXmlReader reader = OpenXmlReader.Create(worksheetPart);
+                using OpenXmlReader reader = OpenXmlReader.Create(worksheetPart);
                 while (reader.Read())
                 {
                     if (reader.ElementType == typeof(Cell))

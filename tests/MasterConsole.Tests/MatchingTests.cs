@@ -74,11 +74,12 @@ namespace MasterConsole.Tests
         [Fact]
         public void CustomLevenshteinDistanceTest_CorrectsEntriesOneEditAway()
         {
-            var results = new Program().CustomLevenshteinDistanceTest(new[] { "Geologist", "Jon Smyth", "Mery" }, Titles.List, LastNames.List, FirstNames.List);
+            var results = new Program().CustomLevenshteinDistanceTest(new[] { "Geologist", "Jon Smyth", "Mery", "John Smyth" }, Titles.List, LastNames.List, FirstNames.List);
 
-            Assert.Equal(new[] { "Geologist", "Jon Smith", "Mary" }, results.Select(r => r.BestMatch));
-            Assert.Equal(new[] { 0, 1, 1 }, results.Select(r => r.LevenshteinDistance));
-            Assert.Equal(new[] { Classification.PositionTitle, Classification.Name, Classification.Name }, results.Select(r => r.Classification));
+            // An exact first name keeps the last-name correction made before it.
+            Assert.Equal(new[] { "Geologist", "Jon Smith", "Mary", "John Smith" }, results.Select(r => r.BestMatch));
+            Assert.Equal(new[] { 0, 1, 1, 0 }, results.Select(r => r.LevenshteinDistance));
+            Assert.Equal(new[] { Classification.PositionTitle, Classification.Name, Classification.Name, Classification.Name }, results.Select(r => r.Classification));
         }
 
         [Fact]
