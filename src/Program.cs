@@ -267,7 +267,7 @@ namespace MasterConsole
             double BestMatchValue = -1;
             List<FuzzyResult> list = new List<FuzzyResult>();
             FuzzyResult record = new FuzzyResult("", "", null, -1);
-            FuzzyResult FirstNameRecord = new FuzzyResult("", "", null, -1);
+            FuzzyResult NamePartRecord = new FuzzyResult("", "", null, -1);
 
             // Count() enumerates the input once here and the loop enumerates it again, so a lazy
             // sequence is read twice.
@@ -275,7 +275,7 @@ namespace MasterConsole
             string firstName = string.Empty;
             string lastName = string.Empty;
             string trimmedElem = "";
-            int countDown = 0;
+            int countUp = 0;
 
             GazetteerList gazetteerListFirstName = gazetteerLists.Where(g => g.Classification == Classification.FirstName).FirstOrDefault() ?? default(GazetteerList);
             GazetteerList gazetteerListLastName = gazetteerLists.Where(g => g.Classification == Classification.LastName).FirstOrDefault() ?? default(GazetteerList);
@@ -286,8 +286,8 @@ namespace MasterConsole
                 trimmedElem = elem.Trim();
                 // The percentage uses the count of entries already finished, so it shows 0% on the
                 // first entry and never reaches 100%.
-                Console.Title = ((int)((double)countDown / (double)count * 100.0)) + "% - MasterConsole";
-                Console.Write("\r{0}%    ", (int)((double)countDown / (double)count * 100.0));
+                Console.Title = ((int)((double)countUp / (double)count * 100.0)) + "% - MasterConsole";
+                Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
                 Console.WriteLine("Checking for: " + trimmedElem);
                 record = new FuzzyResult("", "", null, -1);
                 record.OriginalString = trimmedElem;
@@ -302,41 +302,41 @@ namespace MasterConsole
                     // Single-word entries skip the name logic and are scored only by the
                     // whole-string loop below.
                     if (separatedNameList.Count() > 1) {
-                        FirstNameRecord = new FuzzyResult("", "", null, -1);
+                        NamePartRecord = new FuzzyResult("", "", null, -1);
                         firstName = separatedNameList.First();
 
                         LevenshteinWatch.Start();
-                        FirstNameRecord.BestMatch = gazetteerListFirstName.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(firstName, l)).FirstOrDefault() ?? "";
+                        NamePartRecord.BestMatch = gazetteerListFirstName.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(firstName, l)).FirstOrDefault() ?? "";
                         LevenshteinWatch.Stop();
-                        FirstNameRecord.Classification = Classification.FirstName;
-                        FirstNameRecord.OriginalString = firstName;
-                        FirstNameRecord.Value = LevenshteinDistance.ComputeNormalized(firstName, FirstNameRecord.BestMatch);
-                        tmpNameResult.FirstName = FirstNameRecord;
+                        NamePartRecord.Classification = Classification.FirstName;
+                        NamePartRecord.OriginalString = firstName;
+                        NamePartRecord.Value = LevenshteinDistance.ComputeNormalized(firstName, NamePartRecord.BestMatch);
+                        tmpNameResult.FirstName = NamePartRecord;
 
-                        FirstNameRecord = new FuzzyResult("", "", null, -1);
+                        NamePartRecord = new FuzzyResult("", "", null, -1);
                         lastName = separatedNameList.Last();
 
                         LevenshteinWatch.Start();
-                        FirstNameRecord.BestMatch = gazetteerListLastName.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(lastName, l)).FirstOrDefault() ?? "";
+                        NamePartRecord.BestMatch = gazetteerListLastName.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(lastName, l)).FirstOrDefault() ?? "";
                         LevenshteinWatch.Stop();
-                        FirstNameRecord.Classification = Classification.LastName;
-                        FirstNameRecord.OriginalString = lastName;
-                        FirstNameRecord.Value = LevenshteinDistance.ComputeNormalized(lastName, FirstNameRecord.BestMatch);
-                        tmpNameResult.LastName = FirstNameRecord;
+                        NamePartRecord.Classification = Classification.LastName;
+                        NamePartRecord.OriginalString = lastName;
+                        NamePartRecord.Value = LevenshteinDistance.ComputeNormalized(lastName, NamePartRecord.BestMatch);
+                        tmpNameResult.LastName = NamePartRecord;
                         
                         // Words between the first and last are matched against the last-name list,
                         // e.g. four words gives Skip(1).Take(2), the two middle ones.
                         foreach (var middlename in separatedNameList.Skip(1).Take(separatedNameList.Count()-2))
                         {
-                            FirstNameRecord = new FuzzyResult("", "", null, -1);
+                            NamePartRecord = new FuzzyResult("", "", null, -1);
 
                             LevenshteinWatch.Start();
-                            FirstNameRecord.BestMatch = gazetteerListLastName.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(middlename, l)).FirstOrDefault() ?? "";
+                            NamePartRecord.BestMatch = gazetteerListLastName.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(middlename, l)).FirstOrDefault() ?? "";
                             LevenshteinWatch.Stop();
-                            FirstNameRecord.Classification = Classification.LastName;
-                            FirstNameRecord.OriginalString = middlename;
-                            FirstNameRecord.Value = LevenshteinDistance.ComputeNormalized(middlename, FirstNameRecord.BestMatch);
-                            tmpNameResult.MiddleNames.Add(FirstNameRecord);
+                            NamePartRecord.Classification = Classification.LastName;
+                            NamePartRecord.OriginalString = middlename;
+                            NamePartRecord.Value = LevenshteinDistance.ComputeNormalized(middlename, NamePartRecord.BestMatch);
+                            tmpNameResult.MiddleNames.Add(NamePartRecord);
                         }
 
                         record.BestMatch = tmpNameResult.GetBestNameMatch;
@@ -353,7 +353,7 @@ namespace MasterConsole
                 {
                     if (record.Value == 1)
                         break;
-                    Console.Write("\r{0}%    ", (int)((double)countDown / (double)count * 100.0));
+                    Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
                     Console.WriteLine("Running Levenshtein Distance...");
                     LevenshteinWatch.Start();
                     BestMatch = gazlist.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(trimmedElem, l)).FirstOrDefault() ?? "";
@@ -371,7 +371,7 @@ namespace MasterConsole
 
                 list.Add(record);
 
-                countDown++;
+                countUp++;
             }
             return list;
         }
@@ -383,18 +383,18 @@ namespace MasterConsole
             CompleteFuzzyResult CurrentResult = new CompleteFuzzyResult("");
 
             int count = testingList.Count();
-            int countDown = 0;
+            int countUp = 0;
 
             foreach (var elem in testingList)
             {
-                Console.Title = ((int)((double)countDown / (double)count * 100.0)) + "% - MasterConsole";
-                Console.Write("\r{0}%    ", (int)((double)countDown / (double)count * 100.0));
+                Console.Title = ((int)((double)countUp / (double)count * 100.0)) + "% - MasterConsole";
+                Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
                 Console.WriteLine("Checking for: " + elem);
                 CurrentResult = new CompleteFuzzyResult("");
                 CurrentResult.OriginalString = elem;
                 foreach (GazetteerList gazlist in gazetteerLists)
                 {
-                    Console.Write("\r{0}%    ", (int)((double)countDown / (double)count * 100.0));
+                    Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
                     Console.WriteLine("Running Hamming Distance...");
                     HammingWatch.Start();
                     // Orders by ascending Hamming distance, so the smallest distance is the best
@@ -408,7 +408,7 @@ namespace MasterConsole
                 }
                 list.Add(CurrentResult);
 
-                countDown++;
+                countUp++;
             }
             return list;
         }
@@ -470,16 +470,16 @@ namespace MasterConsole
                         // and the match is put back into the full string.
                         shortString = elem.Split(' ').Last();
                     }
-                    foreach (string pos in allLastnames)
+                    foreach (string lastName in allLastnames)
                     {
-                        currentDist = LevenshteinDistance.Compute(pos, shortString);
+                        currentDist = LevenshteinDistance.Compute(lastName, shortString);
                         if (currentDist == 0)
                         {
                             isApproxMatch = false;
                             mismatches++;
                             Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
-                            Console.WriteLine("Last name match found for '" + elem + "': " + pos);
-                            CurrentResult.BestMatch = elem.Replace(shortString, pos);
+                            Console.WriteLine("Last name match found for '" + elem + "': " + lastName);
+                            CurrentResult.BestMatch = elem.Replace(shortString, lastName);
                             CurrentResult.LevenshteinDistance = currentDist;
                             CurrentResult.Classification = Classification.Name;
                             break;
@@ -488,10 +488,10 @@ namespace MasterConsole
                         {
                             isApproxMatch = true;
                             Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
-                            Console.WriteLine("Last name approx match found for '" + elem + "': " + pos);
+                            Console.WriteLine("Last name approx match found for '" + elem + "': " + lastName);
                             if (currentDist < CurrentResult.LevenshteinDistance)
                             {
-                                CurrentResult.BestMatch = elem.Replace(shortString, pos);
+                                CurrentResult.BestMatch = elem.Replace(shortString, lastName);
                                 CurrentResult.LevenshteinDistance = currentDist;
                                 CurrentResult.Classification = Classification.Name;
                             }
@@ -511,16 +511,16 @@ namespace MasterConsole
                         shortString = CurrentResult.BestMatch.Split(' ').First();
                         firstNameSource = CurrentResult.BestMatch;
                     }
-                    foreach (string pos in allFirstnames)
+                    foreach (string firstName in allFirstnames)
                     {
-                        currentDist = LevenshteinDistance.Compute(pos, shortString);
+                        currentDist = LevenshteinDistance.Compute(firstName, shortString);
                         if (currentDist == 0)
                         {
                             isApproxMatch = false;
                             mismatches++;
                             Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
-                            Console.WriteLine("First name match found for '" + elem + "': " + pos);
-                            CurrentResult.BestMatch = firstNameSource.Replace(shortString, pos);
+                            Console.WriteLine("First name match found for '" + elem + "': " + firstName);
+                            CurrentResult.BestMatch = firstNameSource.Replace(shortString, firstName);
                             CurrentResult.LevenshteinDistance = currentDist;
                             CurrentResult.Classification = Classification.Name;
                             break;
@@ -529,10 +529,10 @@ namespace MasterConsole
                         {
                             isApproxMatch = true;
                             Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
-                            Console.WriteLine("First name approx match found for '" + elem + "': " + pos);
+                            Console.WriteLine("First name approx match found for '" + elem + "': " + firstName);
                             if (currentDist < CurrentResult.LevenshteinDistance)
                             {
-                                CurrentResult.BestMatch = firstNameSource.Replace(shortString, pos);
+                                CurrentResult.BestMatch = firstNameSource.Replace(shortString, firstName);
                                 CurrentResult.LevenshteinDistance = currentDist;
                                 CurrentResult.Classification = Classification.Name;
                             }
