@@ -74,9 +74,6 @@ namespace MasterConsole
                 Console.WriteLine("{0}\n", classifier.classifyToString(testString.Replace("/", " ").Replace("(", "").Replace(")", "")));
                 Console.ReadLine();
             } else {
-
-                String answer = "";
-
                 string filePath = @"C:\Dropbox\Robin\PRISANEX Org Chart Details with Errors_25012015.xlsx";
 
                 IEnumerable<string> allPosedFirstNames = GetColumnList(1, 1, filePath);
@@ -250,7 +247,7 @@ namespace MasterConsole
 
             var distance = FuzzyString.ComparisonMetrics.HammingDistance(source, target);
 
-            normalizedScore = 1.0 - ((double)distance / (double)longestStringLength);
+            normalizedScore = 1.0 - (double)distance / longestStringLength;
 
             return normalizedScore;
         }
@@ -277,8 +274,8 @@ namespace MasterConsole
             string trimmedElem = "";
             int countUp = 0;
 
-            GazetteerList gazetteerListFirstName = gazetteerLists.Where(g => g.Classification == Classification.FirstName).FirstOrDefault() ?? default(GazetteerList);
-            GazetteerList gazetteerListLastName = gazetteerLists.Where(g => g.Classification == Classification.LastName).FirstOrDefault() ?? default(GazetteerList);
+            GazetteerList gazetteerListFirstName = gazetteerLists.Where(g => g.Classification == Classification.FirstName).FirstOrDefault();
+            GazetteerList gazetteerListLastName = gazetteerLists.Where(g => g.Classification == Classification.LastName).FirstOrDefault();
 
             bool firstAndLastNameGazetteerListsExist = (gazetteerListFirstName != null) && (gazetteerListLastName != null);
 
@@ -286,8 +283,8 @@ namespace MasterConsole
                 trimmedElem = elem.Trim();
                 // The percentage uses the count of entries already finished, so it shows 0% on the
                 // first entry and never reaches 100%.
-                Console.Title = ((int)((double)countUp / (double)count * 100.0)) + "% - MasterConsole";
-                Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                Console.Title = ((int)((double)countUp / count * 100.0)) + "% - MasterConsole";
+                Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                 Console.WriteLine("Checking for: " + trimmedElem);
                 record = new FuzzyResult("", "", null, -1);
                 record.OriginalString = trimmedElem;
@@ -342,8 +339,6 @@ namespace MasterConsole
                         record.BestMatch = tmpNameResult.GetBestNameMatch;
                         record.Classification = Classification.Name;
                         record.Value = tmpNameResult.GetAverageValue;
-                    } else {
-
                     }
                 }
 
@@ -353,7 +348,7 @@ namespace MasterConsole
                 {
                     if (record.Value == 1)
                         break;
-                    Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                    Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                     Console.WriteLine("Running Levenshtein Distance...");
                     LevenshteinWatch.Start();
                     BestMatch = gazlist.List.OrderByDescending(l => LevenshteinDistance.ComputeNormalized(trimmedElem, l)).FirstOrDefault() ?? "";
@@ -387,14 +382,14 @@ namespace MasterConsole
 
             foreach (var elem in testingList)
             {
-                Console.Title = ((int)((double)countUp / (double)count * 100.0)) + "% - MasterConsole";
-                Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                Console.Title = ((int)((double)countUp / count * 100.0)) + "% - MasterConsole";
+                Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                 Console.WriteLine("Checking for: " + elem);
                 CurrentResult = new CompleteFuzzyResult("");
                 CurrentResult.OriginalString = elem;
                 foreach (GazetteerList gazlist in gazetteerLists)
                 {
-                    Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                    Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                     Console.WriteLine("Running Hamming Distance...");
                     HammingWatch.Start();
                     // Orders by ascending Hamming distance, so the smallest distance is the best
@@ -432,8 +427,8 @@ namespace MasterConsole
 
             foreach (string elem in testingList) {
                 CurrentResult = new LevenshteinResult(elem, "", null, 999);
-                Console.Title = ((int)((double)countUp / (double)count * 100.0)) + "% - MasterConsole";
-                Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                Console.Title = ((int)((double)countUp / count * 100.0)) + "% - MasterConsole";
+                Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                 isApproxMatch = false;
                 //check for equal match
                 Console.WriteLine("Checking for: " + elem);
@@ -443,7 +438,7 @@ namespace MasterConsole
                     if (currentDist == 0) {
                         isApproxMatch = false;
                         mismatches++;
-                        Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                        Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                         Console.WriteLine("Position title match found for '" + elem + "': " + posTitle);
                         CurrentResult.BestMatch = posTitle;
                         CurrentResult.LevenshteinDistance = currentDist;
@@ -451,7 +446,7 @@ namespace MasterConsole
                         break;
                     } else if (currentDist < 2) {
                         isApproxMatch = true;
-                        Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                        Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                         Console.WriteLine("Position title approx match found for '" + elem + "': " + posTitle);
                         if (currentDist < CurrentResult.LevenshteinDistance)
                         {
@@ -477,7 +472,7 @@ namespace MasterConsole
                         {
                             isApproxMatch = false;
                             mismatches++;
-                            Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                            Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                             Console.WriteLine("Last name match found for '" + elem + "': " + lastName);
                             CurrentResult.BestMatch = elem.Replace(shortString, lastName);
                             CurrentResult.LevenshteinDistance = currentDist;
@@ -487,7 +482,7 @@ namespace MasterConsole
                         else if (currentDist < 2)
                         {
                             isApproxMatch = true;
-                            Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                            Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                             Console.WriteLine("Last name approx match found for '" + elem + "': " + lastName);
                             if (currentDist < CurrentResult.LevenshteinDistance)
                             {
@@ -518,7 +513,7 @@ namespace MasterConsole
                         {
                             isApproxMatch = false;
                             mismatches++;
-                            Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                            Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                             Console.WriteLine("First name match found for '" + elem + "': " + firstName);
                             CurrentResult.BestMatch = firstNameSource.Replace(shortString, firstName);
                             CurrentResult.LevenshteinDistance = currentDist;
@@ -528,7 +523,7 @@ namespace MasterConsole
                         else if(currentDist < 2)
                         {
                             isApproxMatch = true;
-                            Console.Write("\r{0}%    ", (int)((double)countUp / (double)count * 100.0));
+                            Console.Write("\r{0}%    ", (int)((double)countUp / count * 100.0));
                             Console.WriteLine("First name approx match found for '" + elem + "': " + firstName);
                             if (currentDist < CurrentResult.LevenshteinDistance)
                             {

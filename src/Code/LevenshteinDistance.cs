@@ -36,7 +36,7 @@ namespace MasterConsole.Code
         {
             int longestStringLength = Math.Max(source.Length, target.Length);
 
-            return 1.0 - ((double)Compute(source, target) / (double)longestStringLength);
+            return 1.0 - (double)Compute(source, target) / longestStringLength;
         }
     }
 }
